@@ -55,27 +55,26 @@ namespace AxCSDEFTLib
 			ResponseCode = Success ? "00" : "13";
 			ResponseText = Success ? "APPROVED" : "INVALID AMOUNT";
 
-			string text = "REF " + TxnRef + "\r\n" + (refund ? "REFUND" : "PURCHASE")
+			Receipt = "REF " + TxnRef + "\r\n" + (refund ? "REFUND" : "PURCHASE")
 				+ "\r\nAMOUNT   " + AmtPurchase.ToString("0.00") + "\r\n";
 			if (!refund)
-				text += "CASHOUT  " + AmtCash.ToString("0.00") + "\r\nTOTAL    " + amount.ToString("0.00") + "\r\n";
-			text += ResponseText;
+				Receipt += "CASHOUT  " + AmtCash.ToString("0.00") + "\r\nTOTAL    " + amount.ToString("0.00") + "\r\n";
+			Receipt += ResponseText;
 
-			PrintReceipt("M", text);
-			PrintReceipt("C", text);
+			PrintReceipt("M");
+			PrintReceipt("C");
 
 			if (TransactionEvent != null)
 				TransactionEvent(this, EventArgs.Empty);
 		}
 
-		// A heading of the given type, then the receipt text itself as type "R".
-		private void PrintReceipt(string type, string text)
+		// A heading of the given type, then the receipt text in Receipt as type "R".
+		private void PrintReceipt(string type)
 		{
 			if (PrintReceiptEvent == null)
 				return;
 
 			PrintReceiptEvent(this, new _DCsdEftEvents_PrintReceiptEventEvent(type));
-			Receipt = text;
 			PrintReceiptEvent(this, new _DCsdEftEvents_PrintReceiptEventEvent("R"));
 		}
 	}
