@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.ComponentModel;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace CSharpDemo
@@ -293,18 +294,28 @@ namespace CSharpDemo
 			axCsdEft.ReceiptAutoPrint = false;
 			axCsdEft.TxnRef = "1";
 
-			if (rbPurchaseCash.Checked)
+			try
 			{
-				axCsdEft.TxnType = "P";
-				// decimal.Parse throws on empty or non-numeric text, so DoTransaction is then not
-				// reached.
-				axCsdEft.AmtPurchase = decimal.Parse(txtAmtPurchase.Text);
-				axCsdEft.AmtCash = decimal.Parse(txtAmtCashout.Text);
+				if (rbPurchaseCash.Checked)
+				{
+					axCsdEft.TxnType = "P";
+					// Amounts are read with a point for the decimals, as the fields show them, whatever
+					// the locale; a comma is refused rather than read as a group separator.
+					axCsdEft.AmtPurchase = decimal.Parse(txtAmtPurchase.Text, NumberStyles.Float, CultureInfo.InvariantCulture);
+					axCsdEft.AmtCash = decimal.Parse(txtAmtCashout.Text, NumberStyles.Float, CultureInfo.InvariantCulture);
+				}
+				else
+				{
+					axCsdEft.TxnType = "R";
+					axCsdEft.AmtPurchase = decimal.Parse(txtAmtRefund.Text, NumberStyles.Float, CultureInfo.InvariantCulture);
+				}
 			}
-			else
+			catch (Exception ex) when (ex is FormatException || ex is OverflowException)
 			{
-				axCsdEft.TxnType = "R";
-				axCsdEft.AmtPurchase = decimal.Parse(txtAmtRefund.Text);
+				// An empty, non-numeric or too large amount is reported, and DoTransaction is then
+				// not reached.
+				MessageBox.Show(ex.Message);
+				return;
 			}
 
 			// The outcome is not returned here; it is shown when the control raises

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.Reflection;
 using System.Windows.Forms;
 using AxCSDEFTLib;
@@ -64,6 +65,19 @@ namespace CSharpDemo.Tests
 				string receipts = Get(form, "txtReceipts").Text;
 				foreach (string part in new string[] { "Merchant Receipt", "Customer Receipt", "1.08", "0.50", "1.58" })
 					Assert.Contains(part, receipts);
+
+				// Under a locale with a decimal comma the same amount reaches the terminal.
+				CultureInfo culture = CultureInfo.CurrentCulture;
+				CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+				try
+				{
+					DoTxn(form, "txtAmtPurchase", "1.08");
+					Assert.Equal(1.08m, ((AxCsdEft)Get(form, "axCsdEft")).AmtPurchase);
+				}
+				finally
+				{
+					CultureInfo.CurrentCulture = culture;
+				}
 			}
 		}
 
@@ -106,14 +120,42 @@ namespace CSharpDemo.Tests
 			}
 		}
 
+		// Clicks Do Txn and closes the message box that a bad amount raises; returns how many were shown.
+		private static int DoTxnClosingMessages(Form1 form, string amountBox, string amount)
+		{
+			int shown = 0;
+			Timer closer = new Timer();
+			closer.Interval = 50;
+			closer.Tick += delegate
+			{
+				foreach (Form open in Application.OpenForms)
+					if (open != form)
+					{
+						shown++;
+						open.Close();
+						break;
+					}
+			};
+			closer.Start();
+			try
+			{
+				DoTxn(form, amountBox, amount);
+			}
+			finally
+			{
+				closer.Dispose();
+			}
+			return shown;
+		}
+
 		[Fact]
-		public void BadAmountThrowsBeforeTheTransaction()
+		public void BadAmountIsReportedBeforeTheTransaction()
 		{
 			using (Form1 form = Open())
 			{
-				foreach (string amount in new string[] { "", "abc" })
+				foreach (string amount in new string[] { "", "abc", "1,08", "1" + new string('0', 30) })
 				{
-					Assert.Throws<FormatException>(() => DoTxn(form, "txtAmtPurchase", amount));
+					Assert.Equal(1, DoTxnClosingMessages(form, "txtAmtPurchase", amount));
 					Assert.Equal("", Get(form, "txtRespSuccess").Text);
 					Assert.Equal("", Get(form, "txtReceipts").Text);
 				}
