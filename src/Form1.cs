@@ -14,17 +14,17 @@ namespace CSharpDemo
 		private AxCSDEFTLib.AxCsdEft axCsdEft;
 		private System.Windows.Forms.TextBox txtAmtPurchase;
 		private System.Windows.Forms.TextBox txtAmtCashout;
-		private System.Windows.Forms.GroupBox groupBox1;
+		private System.Windows.Forms.GroupBox grpTxnType;
 		private System.Windows.Forms.RadioButton rbPurchaseCash;
 		private System.Windows.Forms.RadioButton rbRefund;
 		private System.Windows.Forms.TextBox txtAmtRefund;
 		private System.Windows.Forms.TextBox txtReceipts;
 		private System.Windows.Forms.Button btnDoTxn;
-		private System.Windows.Forms.Label label4;
+		private System.Windows.Forms.Label lblRespCode;
 		private System.Windows.Forms.TextBox txtRespCode;
-		private System.Windows.Forms.Label label5;
+		private System.Windows.Forms.Label lblRespSuccess;
 		private System.Windows.Forms.TextBox txtRespSuccess;
-		private System.Windows.Forms.Label label6;
+		private System.Windows.Forms.Label lblRespText;
 		private System.Windows.Forms.TextBox txtRespText;
 		private System.Windows.Forms.Label lblAmtPurchase;
 		private System.Windows.Forms.Label lblAmtCashout;
@@ -73,21 +73,21 @@ namespace CSharpDemo
 			this.lblAmtPurchase = new System.Windows.Forms.Label();
 			this.lblAmtCashout = new System.Windows.Forms.Label();
 			this.txtAmtCashout = new System.Windows.Forms.TextBox();
-			this.groupBox1 = new System.Windows.Forms.GroupBox();
+			this.grpTxnType = new System.Windows.Forms.GroupBox();
 			this.rbRefund = new System.Windows.Forms.RadioButton();
 			this.rbPurchaseCash = new System.Windows.Forms.RadioButton();
 			this.lblAmtRefund = new System.Windows.Forms.Label();
 			this.txtAmtRefund = new System.Windows.Forms.TextBox();
 			this.txtReceipts = new System.Windows.Forms.TextBox();
 			this.btnDoTxn = new System.Windows.Forms.Button();
-			this.label4 = new System.Windows.Forms.Label();
+			this.lblRespCode = new System.Windows.Forms.Label();
 			this.txtRespCode = new System.Windows.Forms.TextBox();
-			this.label5 = new System.Windows.Forms.Label();
+			this.lblRespSuccess = new System.Windows.Forms.Label();
 			this.txtRespSuccess = new System.Windows.Forms.TextBox();
-			this.label6 = new System.Windows.Forms.Label();
+			this.lblRespText = new System.Windows.Forms.Label();
 			this.txtRespText = new System.Windows.Forms.TextBox();
 			((System.ComponentModel.ISupportInitialize)(this.axCsdEft)).BeginInit();
-			this.groupBox1.SuspendLayout();
+			this.grpTxnType.SuspendLayout();
 			this.SuspendLayout();
 			// 
 			// axCsdEft
@@ -131,16 +131,16 @@ namespace CSharpDemo
 			this.txtAmtCashout.TabIndex = 3;
 			this.txtAmtCashout.Text = "0.00";
 			// 
-			// groupBox1
+			// grpTxnType
 			// 
-			this.groupBox1.Controls.Add(this.rbRefund);
-			this.groupBox1.Controls.Add(this.rbPurchaseCash);
-			this.groupBox1.Location = new System.Drawing.Point(8, 8);
-			this.groupBox1.Name = "groupBox1";
-			this.groupBox1.Size = new System.Drawing.Size(192, 80);
-			this.groupBox1.TabIndex = 5;
-			this.groupBox1.TabStop = false;
-			this.groupBox1.Text = "Transaction Type";
+			this.grpTxnType.Controls.Add(this.rbRefund);
+			this.grpTxnType.Controls.Add(this.rbPurchaseCash);
+			this.grpTxnType.Location = new System.Drawing.Point(8, 8);
+			this.grpTxnType.Name = "grpTxnType";
+			this.grpTxnType.Size = new System.Drawing.Size(192, 80);
+			this.grpTxnType.TabIndex = 5;
+			this.grpTxnType.TabStop = false;
+			this.grpTxnType.Text = "Transaction Type";
 			// 
 			// rbRefund
 			// 
@@ -202,12 +202,12 @@ namespace CSharpDemo
 			this.btnDoTxn.Text = "Do Txn";
 			this.btnDoTxn.Click += new System.EventHandler(this.btnDoTxn_Click);
 			// 
-			// label4
+			// lblRespCode
 			// 
-			this.label4.Location = new System.Drawing.Point(8, 296);
-			this.label4.Name = "label4";
-			this.label4.TabIndex = 13;
-			this.label4.Text = "Response Code";
+			this.lblRespCode.Location = new System.Drawing.Point(8, 296);
+			this.lblRespCode.Name = "lblRespCode";
+			this.lblRespCode.TabIndex = 13;
+			this.lblRespCode.Text = "Response Code";
 			// 
 			// txtRespCode
 			// 
@@ -217,13 +217,13 @@ namespace CSharpDemo
 			this.txtRespCode.TabIndex = 12;
 			this.txtRespCode.Text = "";
 			// 
-			// label5
+			// lblRespSuccess
 			// 
-			this.label5.Location = new System.Drawing.Point(8, 272);
-			this.label5.Name = "label5";
-			this.label5.Size = new System.Drawing.Size(104, 23);
-			this.label5.TabIndex = 11;
-			this.label5.Text = "Response Success";
+			this.lblRespSuccess.Location = new System.Drawing.Point(8, 272);
+			this.lblRespSuccess.Name = "lblRespSuccess";
+			this.lblRespSuccess.Size = new System.Drawing.Size(104, 23);
+			this.lblRespSuccess.TabIndex = 11;
+			this.lblRespSuccess.Text = "Response Success";
 			// 
 			// txtRespSuccess
 			// 
@@ -233,13 +233,13 @@ namespace CSharpDemo
 			this.txtRespSuccess.TabIndex = 10;
 			this.txtRespSuccess.Text = "";
 			// 
-			// label6
+			// lblRespText
 			// 
-			this.label6.Location = new System.Drawing.Point(8, 320);
-			this.label6.Name = "label6";
-			this.label6.RightToLeft = System.Windows.Forms.RightToLeft.No;
-			this.label6.TabIndex = 15;
-			this.label6.Text = "Response Text";
+			this.lblRespText.Location = new System.Drawing.Point(8, 320);
+			this.lblRespText.Name = "lblRespText";
+			this.lblRespText.RightToLeft = System.Windows.Forms.RightToLeft.No;
+			this.lblRespText.TabIndex = 15;
+			this.lblRespText.Text = "Response Text";
 			// 
 			// txtRespText
 			// 
@@ -253,18 +253,18 @@ namespace CSharpDemo
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(456, 357);
-			this.Controls.Add(this.label6);
+			this.Controls.Add(this.lblRespText);
 			this.Controls.Add(this.txtRespText);
-			this.Controls.Add(this.label4);
+			this.Controls.Add(this.lblRespCode);
 			this.Controls.Add(this.txtRespCode);
-			this.Controls.Add(this.label5);
+			this.Controls.Add(this.lblRespSuccess);
 			this.Controls.Add(this.txtRespSuccess);
 			this.Controls.Add(this.btnDoTxn);
 			this.Controls.Add(this.axCsdEft);
 			this.Controls.Add(this.txtReceipts);
 			this.Controls.Add(this.lblAmtRefund);
 			this.Controls.Add(this.txtAmtRefund);
-			this.Controls.Add(this.groupBox1);
+			this.Controls.Add(this.grpTxnType);
 			this.Controls.Add(this.lblAmtCashout);
 			this.Controls.Add(this.txtAmtCashout);
 			this.Controls.Add(this.lblAmtPurchase);
@@ -272,7 +272,7 @@ namespace CSharpDemo
 			this.Name = "Form1";
 			this.Text = "Form1";
 			((System.ComponentModel.ISupportInitialize)(this.axCsdEft)).EndInit();
-			this.groupBox1.ResumeLayout(false);
+			this.grpTxnType.ResumeLayout(false);
 			this.ResumeLayout(false);
 
 		}
