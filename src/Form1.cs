@@ -391,10 +391,10 @@ namespace CSharpDemo
 				= lblAmtCashout.Enabled
 				= txtAmtPurchase.Enabled
 				= lblAmtPurchase.Enabled
-				= (rbPurchaseCash.Checked == true);
+				= rbPurchaseCash.Checked;
 			txtAmtRefund.Enabled
 				= lblAmtRefund.Enabled
-				= !(rbPurchaseCash.Checked == true);		
+				= !rbPurchaseCash.Checked;
 		}
 	}
 }
